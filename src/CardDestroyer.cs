@@ -106,8 +106,8 @@ public class CardDestroyer : MonoBehaviour
                 if (timeToDestroy < 0f)
                 {
                     isSelected = false;
-                    verso.SetActive(false);
-                    recto.SetActive(true);
+                    verso.SetActive(true);
+                    recto.SetActive(false);
 
                     if (losesTime)
                     {
