@@ -50,7 +50,7 @@ namespace UnityEngine
         public static void Frame(bool key = false)
         {
             Input.anyKey = key;
-            var live = Live();
+            var live = Live<MonoBehaviour>();
             foreach (var c in live)
             {
                 Wake(c);
@@ -63,12 +63,12 @@ namespace UnityEngine
             Time.deltaTime = Time.fixedDeltaTime;
             for (fixedTime += Time.timeScale / 60.0; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)
             {
-                Send(Live(), "FixedUpdate");
+                Send(Live<MonoBehaviour>(), "FixedUpdate");
             }
             Time.deltaTime = Time.timeScale / 60f;
             Time.time += Time.deltaTime;
-            Send(Live(), "Update");
-            foreach (var agent in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<NavMeshAgent>())
+            Send(Live<MonoBehaviour>(), "Update");
+            foreach (var agent in Live<NavMeshAgent>())
             {
                 agent.Move();
             }
@@ -93,7 +93,7 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Live() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+        static List<T> Live<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToList();
 
         static void Send(List<MonoBehaviour> components, string message)
         {
