@@ -120,10 +120,10 @@ namespace UnityEngine.AI
         // Walks in a straight line, with no navigation mesh, and stops on the destination.
         internal void Move()
         {
-            var p = transform.position;
-            float left = Vector3.Distance(p, destination), step = speed * Time.deltaTime;
             if (going)
             {
+                var p = transform.position;
+                float left = Vector3.Distance(p, destination), step = speed * Time.deltaTime;
                 transform.position = left <= step ? destination : new Vector3(p.x + (destination.x - p.x) * step / left, p.y + (destination.y - p.y) * step / left, p.z + (destination.z - p.z) * step / left);
             }
         }
