@@ -59,9 +59,8 @@ public class DragonHealer : MonoBehaviour
                 sliders.GetComponent<Image>().color = colo;
 
             }
-            // The feedback spawns in every frame inside this 0.2-second window, so the count
-            // depends on frame rate.
-            if (timer <= 2 && timer > 1.8f)
+            // The feedback spawns once, in the frame that crosses 2.
+            if (timer <= 2 && timer + Time.deltaTime > 2)
             {
 
                 Instantiate(healerFeedback, instantiator.position, Quaternion.identity);

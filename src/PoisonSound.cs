@@ -29,8 +29,8 @@ public class PoisonSound : MonoBehaviour
             Splashing = true;
         }
 
-        // The 0.05-second window makes the vanish sound play only if a frame lands inside it.
-        if (timer <= 0.5f && timer > 0.45)
+        // Plays the vanish sound once, in the frame that crosses 0.5, whatever the frame rate.
+        if (timer <= 0.5f && timer + Time.deltaTime > 0.5f)
         {
             Source.PlayOneShot(Disp, Random.Range(0.75f, 1f));
         }

@@ -19,9 +19,8 @@ public class RandomColor : MonoBehaviour
  
     void Update ()
     {
-        // Time.time is the lerp factor, so after the first second it clamps to 1 and the colour
-        // jumps to the next entry.
-        newColor = Color.Lerp(colors[rainbowPicker], colors[rainbowPicker + 1], Time.time);
+        // Fades from one entry to the next over the 2 seconds until delay.
+        newColor = Color.Lerp(colors[rainbowPicker], colors[rainbowPicker + 1], 1 - (delay - Time.time) / 2);
         rend.material.SetColor("_Color", newColor); 
 
         if (Time.time >= delay)

@@ -12,14 +12,13 @@ public class TurnManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Both checks run in the same frame, so once time reaches zero the flag toggles back to
-        // its value and stays unchanged.
+        // Once time reaches zero the turn passes; else keeps the second check from passing it back in
+        // the same frame.
         if (isPlayerOneTurn && Timer.currentTime <= 0)
         {
             isPlayerOneTurn = false;
         }
-
-        if (!isPlayerOneTurn && Timer.currentTime <= 0)
+        else if (!isPlayerOneTurn && Timer.currentTime <= 0)
         {
             isPlayerOneTurn = true;
         }

@@ -26,10 +26,12 @@ public class JobTests
         // Static state carries over between scenes, as in Unity, so each test starts from a new game.
         Engine.quit = false;
         Time.timeScale = 1;
+        Time.time = 0;
         CardNumber.numeroDeTour = 2;
         CardNumber.firstNumber = CardNumber.secondNumber = 0;
         AudioButton.isActivated = false;
         Selector.hasTaken1 = Selector.hasTaken2 = false;
+        TurnManager.isPlayerOneTurn = true;
     }
 
     static bool Shown(string name) => Game.Find(name) != null;
@@ -82,15 +84,17 @@ public class JobTests
     }
 
     [Fact]
-    public void RainbowMovesToTheNextColourEveryTwoSeconds()
+    public void RainbowFadesToTheNextColourEveryTwoSeconds()
     {
         Engine.Load("Title");
-        var rainbow = Get<RandomColor>("Rainbow");
-        Engine.Run(1.5f);
-        int first = Array.IndexOf(rainbow.colors, Get<Renderer>("Rainbow").material.color);
+        var material = Get<Renderer>("Rainbow").material;
+        // Orange to yellow from 1 s to 3 s, then yellow to green: each halfway a second later.
         Engine.Run(2);
-        Assert.True(first > 0);
-        Assert.Equal(rainbow.colors[first + 1], Get<Renderer>("Rainbow").material.color);
+        Assert.Equal(1f, material.color.r);
+        Assert.InRange(material.color.g, 0.7f, 0.8f);
+        Engine.Run(2);
+        Assert.InRange(material.color.r, 0.45f, 0.55f);
+        Assert.Equal(1f, material.color.g);
     }
 
     [Fact]
@@ -184,7 +188,12 @@ public class JobTests
         Assert.NotEqual(new Color(1, 0, 0), Get<Text>("TimeText").color);
         Engine.Run(1);
         Assert.Equal(new Color(1, 0, 0), Get<Text>("TimeText").color);
-        Engine.Run(10);
+        // The turn passes to player two in the frame that the clock reaches zero.
+        while (Timer.currentTime > 0)
+        {
+            Engine.Frame();
+        }
+        Assert.False(TurnManager.isPlayerOneTurn);
         Assert.Equal("0", Get<Text>("TimeText").text);
         Assert.False(Shown("LosePanel"));
         Engine.Run(2.1f);
