@@ -42,7 +42,7 @@ public class Timer : MonoBehaviour
         if (currentTime <= 10f)
         {
             // Other scripts stop resetting this colour below 10 seconds, so the red stays.
-            timetext.GetComponent<Text>().color = red;
+            timetext.color = red;
         }
 
         if (currentTime > 94f)
@@ -63,7 +63,7 @@ public class Timer : MonoBehaviour
         }
         if (currentTime > 90f && currentTime <= 91f)
         {
-            startingTimetext.GetComponent<Text>().color = green;
+            startingTimetext.color = green;
             startingTimetext.text = "GO!";
         }
 
