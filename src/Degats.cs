@@ -6,7 +6,7 @@ public class Degats : MonoBehaviour
     /// <summary>
     /// The inspector clamps the value to the range 10 to 30.
     /// </summary>
-    [RangeAttribute(10, 30)]
+    [Range(10, 30)]
     [Tooltip("Nombre de dégats")]
     [SerializeField]
     private int degats;
