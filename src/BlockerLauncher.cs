@@ -53,11 +53,11 @@ public class BlockerLauncher : MonoBehaviour
         
         rotationTime += Time.deltaTime *1000;
         var emission = part.emission;
-        var emissionDispear = partD.emission;
+        var emissionDisappear = partD.emission;
         var pShape = part.shape;
         // Emission rises as the spit approaches; with oritimer 20 and timer 5 the rate is 40.
         emission.rateOverTimeMultiplier = ((oritimer / timer) * 10);
-        emissionDispear.rateOverTimeMultiplier = ((oritimer / timer) * 10);
+        emissionDisappear.rateOverTimeMultiplier = ((oritimer / timer) * 10);
         pShape.rotation = new Vector3( 0f, 0f, rotationTime);
         
         // During the intro, emission is held at zero and particle lifetime keeps increasing.
